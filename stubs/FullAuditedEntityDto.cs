@@ -1,0 +1,12 @@
+// Stand-in for Volo.Abp.Application.Dtos.FullAuditedEntityDto (package not served here): Id and CreationTime only.
+using System;
+using Volo.Abp.Auditing;
+
+namespace Volo.Abp.Application.Dtos;
+
+public class FullAuditedEntityDto<TKey> : IHasCreationTime
+{
+    public TKey Id { get; set; }
+
+    public DateTime CreationTime { get; set; }
+}
