@@ -6,16 +6,13 @@ using Volo.Abp.Modularity;
 
 namespace IxvoLio.Abp.Platform;
 
-/// <summary>
-/// Joins the application services to PlatformDbContext on the SQLite connection string Default.
-/// </summary>
 [DependsOn(typeof(PlatformApplicationContractsModule))]
 public class PlatformApplicationModule : AbpModule
 {
     public override void ConfigureServices(ServiceConfigurationContext context)
     {
-        var connectionString = context.Services.GetConfiguration().GetConnectionString("Default");
-        context.Services.AddDbContext<PlatformDbContext>(options => options.UseSqlite(connectionString));
+        var configuration = context.Services.GetConfiguration();
+        context.Services.AddDbContext<PlatformDbContext>(options => options.UseSqlite(configuration.GetConnectionString("Default")));
     }
 
     public override void OnApplicationInitialization(ApplicationInitializationContext context)

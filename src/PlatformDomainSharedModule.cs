@@ -3,9 +3,6 @@ using Volo.Abp.Modularity;
 
 namespace IxvoLio.Abp.Platform;
 
-/// <summary>
-/// Registers the module's localization, whose texts are in Localization/PlatformResource.resx.
-/// </summary>
 public class PlatformDomainSharedModule : AbpModule
 {
     public override void ConfigureServices(ServiceConfigurationContext context)

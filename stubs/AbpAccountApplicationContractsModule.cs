@@ -1,4 +1,4 @@
-// Stand-in for the module Volo.Abp.Account.AbpAccountApplicationContractsModule (package not served here): empty.
+// Stand-in for a contracts module that is not served here: empty.
 using Volo.Abp.Modularity;
 
 namespace Volo.Abp.Account;

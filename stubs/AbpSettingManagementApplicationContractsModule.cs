@@ -1,4 +1,4 @@
-// Stand-in for the module IxvoLio.Abp.SettingManagement.AbpSettingManagementApplicationContractsModule (package not served here): empty.
+// Stand-in for a contracts module that is not served here: empty.
 using Volo.Abp.Modularity;
 
 namespace IxvoLio.Abp.SettingManagement;

@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Application.Dtos.FullAuditedEntityDto (package not served here): Id and CreationTime only.
+// Stand-in for ABP's FullAuditedEntityDto: Id and CreationTime only.
 using System;
 using Volo.Abp.Auditing;
 

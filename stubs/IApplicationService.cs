@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Application.Services.IApplicationService (package not served here).
+// Stand-in for ABP's IApplicationService.
 namespace Volo.Abp.Application.Services;
 
 public interface IApplicationService : IRemoteService

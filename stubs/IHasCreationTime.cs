@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Auditing.IHasCreationTime (package not served here).
+// Stand-in for ABP's IHasCreationTime.
 using System;
 
 namespace Volo.Abp.Auditing;

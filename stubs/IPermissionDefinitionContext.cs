@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Authorization.Permissions.IPermissionDefinitionContext (package not served here).
+// Stand-in for ABP's IPermissionDefinitionContext.
 using Volo.Abp.Localization;
 
 namespace Volo.Abp.Authorization.Permissions;

@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Localization.LocalizableString (package not served here).
+// Stand-in for ABP's LocalizableString.
 using System;
 using Microsoft.Extensions.Localization;
 
@@ -6,17 +6,11 @@ namespace Volo.Abp.Localization;
 
 public class LocalizableString
 {
-    public Type ResourceType { get; private set; }
+    public Type ResourceType { get; init; }
 
-    public string Name { get; private set; }
+    public string Name { get; init; }
 
-    public static LocalizableString Create<TResource>(string name)
-    {
-        return new LocalizableString { ResourceType = typeof(TResource), Name = name };
-    }
+    public static LocalizableString Create<TResource>(string name) => new() { ResourceType = typeof(TResource), Name = name };
 
-    public LocalizedString Localize(IStringLocalizerFactory factory)
-    {
-        return factory.Create(ResourceType)[Name];
-    }
+    public LocalizedString Localize(IStringLocalizerFactory factory) => factory.Create(ResourceType)[Name];
 }

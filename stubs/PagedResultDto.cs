@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Application.Dtos.PagedResultDto (package not served here).
+// Stand-in for ABP's PagedResultDto.
 using System.Collections.Generic;
 
 namespace Volo.Abp.Application.Dtos;

@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Application.Dtos.PagedResultRequestDto (package not served here).
+// Stand-in for ABP's PagedResultRequestDto.
 namespace Volo.Abp.Application.Dtos;
 
 public class PagedResultRequestDto

@@ -1,5 +1,4 @@
-// Stand-in for the permission host of Volo.Abp.Authorization (package not served here): calls
-// nothing itself, only keeps the groups that a provider's Define adds.
+// Stand-in for ABP's permission host: keeps the groups that Define adds.
 using System.Collections.Generic;
 using Volo.Abp.Localization;
 
@@ -10,7 +9,5 @@ public class PermissionDefinitionContext : IPermissionDefinitionContext
     public Dictionary<string, PermissionGroupDefinition> Groups { get; } = new();
 
     public PermissionGroupDefinition AddGroup(string name, LocalizableString displayName = null)
-    {
-        return Groups[name] = new PermissionGroupDefinition { Name = name, DisplayName = displayName };
-    }
+        => Groups[name] = new PermissionGroupDefinition { DisplayName = displayName };
 }

@@ -1,4 +1,4 @@
-// Stand-in for Volo.Abp.Authorization.Permissions.PermissionDefinitionProvider (package not served here).
+// Stand-in for ABP's PermissionDefinitionProvider.
 namespace Volo.Abp.Authorization.Permissions;
 
 public abstract class PermissionDefinitionProvider

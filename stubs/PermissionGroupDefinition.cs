@@ -1,11 +1,9 @@
-// Stand-in for Volo.Abp.Authorization.Permissions.PermissionGroupDefinition (package not served here).
+// Stand-in for ABP's PermissionGroupDefinition.
 using Volo.Abp.Localization;
 
 namespace Volo.Abp.Authorization.Permissions;
 
 public class PermissionGroupDefinition
 {
-    public string Name { get; set; }
-
     public LocalizableString DisplayName { get; set; }
 }

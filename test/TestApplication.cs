@@ -1,31 +1,19 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
-using Volo.Abp.Modularity;
 
 namespace IxvoLio.Abp.Platform.Tests;
 
-/// <summary>
-/// Starts an ABP application of TModule on a temporary folder and SQLite file.
-/// </summary>
 public static class TestApplication
 {
-    public static async Task<IAbpApplicationWithInternalServiceProvider> StartAsync<TModule>()
-        where TModule : IAbpModule
+    // Starts the module as ABP loads it, on a temporary folder and SQLite file, and resolves T.
+    public static async Task<T> GetAsync<T>()
     {
         var folder = Directory.CreateTempSubdirectory().FullName;
-        var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-        {
-            ["Abp:Telemetry:IsEnabled"] = "false",
-            ["ConnectionStrings:Default"] = $"Data Source={folder}/platform.db",
-            ["Platform:Folder"] = folder
-        }).Build();
-        var application = await AbpApplicationFactory.CreateAsync<TModule>(options =>
-            options.Services.ReplaceConfiguration(configuration));
+        var application = await AbpApplicationFactory.CreateAsync<PlatformApplicationModule>(options => options.Configuration.CommandLineArgs =
+            new[] { "--Abp:Telemetry:IsEnabled=false", $"--ConnectionStrings:Default=Data Source={folder}/db", $"--Platform:Folder={folder}" });
         await application.InitializeAsync();
-        return application;
+        return application.ServiceProvider.GetRequiredService<T>();
     }
 }
