@@ -1,11 +1,9 @@
+using IxvoLio.Abp.Platform.Blobs;
 using IxvoLio.Abp.Platform.SysCodes;
 using Microsoft.EntityFrameworkCore;
 
 namespace IxvoLio.Abp.Platform;
 
-/// <summary>
-/// Stores the DTO types themselves, leaving out the values that are worked out on read.
-/// </summary>
 public class PlatformDbContext : DbContext
 {
     public PlatformDbContext(DbContextOptions<PlatformDbContext> options) : base(options)
@@ -13,6 +11,8 @@ public class PlatformDbContext : DbContext
     }
 
     public DbSet<SysCodeDto> SysCodes { get; set; }
+
+    public DbSet<BlobFileDto> BlobFiles { get; set; }
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
